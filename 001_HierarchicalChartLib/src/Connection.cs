@@ -18,6 +18,10 @@ namespace HierarchicalChartLib
         /// Start is the centre of the From shape, computed on each read, so it tracks later moves.
         /// </summary>
         public Point Start { get{ return new Point(from.X+from.Width/2,from.Y+from.Height/2);}}
+        /// <summary>
+        /// End is the centre of the To shape (the parent), computed on each read like Start.
+        /// </summary>
+        public Point End { get{ return new Point(to.X+to.Width/2,to.Y+to.Height/2);}}
         public bool isVertical=false;
         public Connection(){}
         /// <summary>
