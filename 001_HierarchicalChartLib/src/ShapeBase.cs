@@ -202,8 +202,6 @@ namespace HierarchicalChartLib
 			rect.Text = text;
 			rect.IsRoot = false;
 			rect.parentNode = this;
-			// This sets the parent of this shape to itself, not of the child.
-			parentNode = this;
 			rect.level = level+1;
 			rect.visible = true;
 			rect.expanded = true;
@@ -220,7 +218,6 @@ namespace HierarchicalChartLib
 		{
 			shape.IsRoot = false;
 			shape.parentNode = this;
-			parentNode = this;
 			shape.level = level + 1;
 			shape.visible = true;
 			shape.expanded = true;

@@ -71,9 +71,9 @@ namespace HierarchicalChartLib
 
 					// All three segments get ids built from From.Id plus L1, L2 or L3, which the
 					// page script can use to show or hide them.
-					InsertLine(graphnode,conn.Start.X,conn.Start.Y,d.X,d.Y,"stroke-width:1",conn.From.Id + "L" + "1",GraphAbs.Shapes[ConnectionCount+1].Visible);
-					InsertLine(graphnode,d.X,d.Y,e.X,e.Y,"stroke-width:1",conn.From.Id + "L" + "2",GraphAbs.Shapes[ConnectionCount+1].Visible);
-					InsertLine(graphnode,conn.End.X,conn.End.Y,e.X,e.Y,"stroke-width:1",conn.From.Id + "L" + "3",GraphAbs.Shapes[ConnectionCount+1].Visible);
+					InsertLine(graphnode,conn.Start.X,conn.Start.Y,d.X,d.Y,"stroke:#707070; stroke-width:1",conn.From.Id + "L" + "1",GraphAbs.Shapes[ConnectionCount+1].Visible);
+					InsertLine(graphnode,d.X,d.Y,e.X,e.Y,"stroke:#707070; stroke-width:1",conn.From.Id + "L" + "2",GraphAbs.Shapes[ConnectionCount+1].Visible);
+					InsertLine(graphnode,conn.End.X,conn.End.Y,e.X,e.Y,"stroke:#707070; stroke-width:1",conn.From.Id + "L" + "3",GraphAbs.Shapes[ConnectionCount+1].Visible);
 				}
 				else
 				{
@@ -83,8 +83,8 @@ namespace HierarchicalChartLib
 					// horizontal run to From's left edge at From's vertical midpoint.
 					System.Drawing.PointF e = new System.Drawing.PointF(conn.From.Left - 20,conn.From.Top + conn.From.Height/2);
 
-					InsertLine(graphnode,d.X,d.Y,d.X,e.Y,"stroke-width:1",conn.From.Id + "L" + "1",GraphAbs.Shapes[ConnectionCount+1].Visible);
-					InsertLine(graphnode,d.X,e.Y,conn.From.Left, e.Y,"stroke-width:1",conn.From.Id + "L" + "2",GraphAbs.Shapes[ConnectionCount+1].Visible);
+					InsertLine(graphnode,d.X,d.Y,d.X,e.Y,"stroke:#707070; stroke-width:1",conn.From.Id + "L" + "1",GraphAbs.Shapes[ConnectionCount+1].Visible);
+					InsertLine(graphnode,d.X,e.Y,conn.From.Left, e.Y,"stroke:#707070; stroke-width:1",conn.From.Id + "L" + "2",GraphAbs.Shapes[ConnectionCount+1].Visible);
 				}
 			}
 
@@ -207,7 +207,7 @@ namespace HierarchicalChartLib
 						if(link.rX == -1)
 							linkimagenode = InsertImage(navnode,link.X,link.Y,link.Height,link.Width,link.ImageUrl,"");
 						else
-							linkimagenode =InsertRectGradient(navnode,"",link.X,link.Y,link.Height,link.Width,link.rX,link.rY,link.Color );
+							linkimagenode =InsertRectGradient(navnode,"",link.X,link.Y,link.Width,link.Height,link.rX,link.rY,link.Color );
 					// The tooltip attaches to whichever element was just created for this link.
 					if(link.Tooltip.Trim() != "" )
 						InsertTooltip(linkimagenode,link.Tooltip );
@@ -666,9 +666,7 @@ namespace HierarchicalChartLib
 		public static XmlElement InsertMarker(XmlElement oParentNode, XmlElement RefObject)
 		{       
 
-			// The marker and polyline are created without a namespace, unlike the other elements
-			// in this file.
-			XmlElement marker = (XmlElement)oParentNode.OwnerDocument.CreateElement("marker"); 
+			XmlElement marker = (XmlElement)oParentNode.OwnerDocument.CreateElement("marker",sXMLNamespace); 
 			InsertAttribute(marker,"id","endArrow");
 			InsertAttribute( marker, "viewBox", "0 0 10 10" ); 
 			InsertAttribute( marker, "refX", "10" ); 
@@ -678,7 +676,7 @@ namespace HierarchicalChartLib
 			InsertAttribute( marker, "markerWidth", "25" ); 
 			InsertAttribute( marker, "markerHeight", "15" ); 
 
-			XmlElement pLine = (XmlElement)oParentNode.OwnerDocument.CreateElement("polyline"); 
+			XmlElement pLine = (XmlElement)oParentNode.OwnerDocument.CreateElement("polyline",sXMLNamespace); 
 			InsertAttribute(pLine, "points", "0,0 10,5 0,10 1,5");
 			InsertAttribute(pLine, "fill", "#808080");
 			marker.AppendChild(pLine); 		

@@ -91,11 +91,11 @@ namespace SvgChart
 		}
 		private void addshape(ShapeBase parent,ShapeBase node)
 		{
-			// Raise the chart's level count before linking, so DrawChart below is given the
-			// deepest level that any node reaches.
+			parent.AddChild(node);
+			// Raise the chart's level count once linked, when AddChild has set the node's level,
+			// so DrawChart below is given the deepest level that any node reaches.
 			if(graphabs.LevelCount<node.Level)
 				graphabs.LevelCount=node.Level;
-			parent.AddChild(node);
 			graphabs.Shapes.Add(node);
 			graphabs.Connections.Add(node.shapeconnection);
 		}
