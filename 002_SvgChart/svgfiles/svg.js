@@ -49,7 +49,7 @@ function CenterScreen()
 }
 
 // Scales by factor, the point at the middle of the view staying in place.
-function ZoomBy(factor)
+function ZoomIn(factor)
 {
 	translateX = viewSize / 2 - (viewSize / 2 - translateX) * factor;
 	translateY = viewSize / 2 - (viewSize / 2 - translateY) * factor;
@@ -57,14 +57,9 @@ function ZoomBy(factor)
 	SetTransform();
 }
 
-function ZoomIn(factor)
-{
-	ZoomBy(factor);
-}
-
 function ZoomOut(factor)
 {
-	ZoomBy(1 / factor);
+	ZoomIn(1 / factor);
 }
 
 function PanSvg(dx, dy)
