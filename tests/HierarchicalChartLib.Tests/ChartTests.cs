@@ -19,7 +19,7 @@ namespace HierarchicalChartLib.Tests
 			return graph;
 		}
 
-		static void Add(GraphAbstract graph, ShapeBase parent, string text)
+		internal static ShapeBase Add(GraphAbstract graph, ShapeBase parent, string text)
 		{
 			ShapeBase child = parent.AddChild(text);
 			child.Id = "G" + graph.Shapes.Count;
@@ -27,6 +27,7 @@ namespace HierarchicalChartLib.Tests
 			graph.Connections.Add(child.shapeconnection);
 			if(graph.LevelCount < child.Level)
 				graph.LevelCount = child.Level;
+			return child;
 		}
 
 		[Fact]

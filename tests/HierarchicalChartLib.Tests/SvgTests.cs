@@ -9,7 +9,7 @@ namespace HierarchicalChartLib.Tests
 	public class SvgTests
 	{
 		/// <summary>
-		/// A root with two children, linked, laid out and rendered the way ChartPage does it.
+		/// A root with two children, linked and laid out the way ChartPage does it.
 		/// </summary>
 		internal static GraphAbstract TwoChildChart()
 		{
@@ -21,12 +21,9 @@ namespace HierarchicalChartLib.Tests
 			graph.Root = root;
 			for(int i = 1; i <= 2; i++)
 			{
-				ShapeBase child = root.AddChild("CHILD " + i);
-				child.Id = "G" + i;
+				ShapeBase child = ChartTests.Add(graph, root, "CHILD " + i);
 				child.Width = 40;
 				child.Height = 30;
-				graph.Shapes.Add(child);
-				graph.Connections.Add(child.shapeconnection);
 			}
 			ShapeBase.DrawChart(root, false, 10, 10);
 			return graph;
