@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 namespace HierarchicalChartLib
@@ -11,8 +12,8 @@ namespace HierarchicalChartLib
 	{
 		public const string sXMLNamespace = "http://www.w3.org/2000/svg";
 		/// <summary>
-		/// Coordinates are written with at least one decimal and at most three, so 12 becomes
-		/// "12.0" and 3.14159 becomes "3.142".
+		/// Coordinates are written with a point whatever the culture, with at least one decimal and
+		/// at most three, so 12 becomes "12.0" and 3.14159 becomes "3.142".
 		/// </summary>
 		private const string sDecimalFormat="######0.0##";
 
@@ -45,7 +46,7 @@ namespace HierarchicalChartLib
 			
 			//------------------------------------------------------------------------------
 			
-			XmlElement graphnode = InsertGroup(Basenode,"graph","translate(0,0) scale(" + Scale + ")","SwitchDragMode(evt,1);","SwitchDragMode(evt,0);");
+			XmlElement graphnode = InsertGroup(Basenode,"graph","translate(0,0) scale(" + Scale.ToString(CultureInfo.InvariantCulture) + ")","SwitchDragMode(evt,1);","SwitchDragMode(evt,0);");
 			// Draws box enclosing the entire graph
 			InsertRect(graphnode,"border" ,GraphAbs.ChartLeft,GraphAbs.ChartTop,GraphAbs.ChartWidth + 10 ,GraphAbs.ChartHeight + 10,"fill:white; stroke:#707070; stroke-width:1");
 			// GetElementById only finds ids declared as ID type by a DTD, and this document has
@@ -112,6 +113,9 @@ namespace HierarchicalChartLib
 					InsertText(navMenus,"",shapes[i].TextDetail,5,30,shapes[i].TextAlign,"1.8em",width,35,"font-family:Arial;font-size:30;");
 
 				}
+			myfont.Dispose();
+			graphics.Dispose();
+			image.Dispose();
 
 			//------------------------------------------------------------------------------
 			for(int i = 0; i < (int)shapes.Count; i++)
@@ -295,7 +299,7 @@ namespace HierarchicalChartLib
 			string myshapes = General.getNodeValues(graphabs);
 			// The right and bottom bounds include the same 10-unit margin as the border rect. The
 			// booleans are lowercased so they are valid JavaScript literals.
-			myshapes = "var iRightmostX = " + Convert.ToString(graphabs.ChartWidth + 10) + "; \r\n var iLeftmostX = " + graphabs.ChartLeft + ";\r\n var iTopmostY = " + graphabs.ChartTop + ";\r\n var iBottommostY = " + (graphabs.ChartHeight + 10) + ";\r\n var bFitToScreen = " + FitToScreen.ToString().ToLower() + ";\r\n var scale = " + Scale + ";\r\n var collapsibleview = " + collapsibleview.ToString().ToLower() + ";\r\n" + myshapes;
+			myshapes = "var iRightmostX = " + Convert.ToString(graphabs.ChartWidth + 10) + "; \r\n var iLeftmostX = " + graphabs.ChartLeft + ";\r\n var iTopmostY = " + graphabs.ChartTop + ";\r\n var iBottommostY = " + (graphabs.ChartHeight + 10) + ";\r\n var bFitToScreen = " + FitToScreen.ToString().ToLower() + ";\r\n var scale = " + Scale.ToString(CultureInfo.InvariantCulture) + ";\r\n var collapsibleview = " + collapsibleview.ToString().ToLower() + ";\r\n" + myshapes;
 			myshapes = "<script><![CDATA[\r\nvar myshapes = new Array();\r\n" + myshapes + "]]></script>";
 			strDoc += "<svg width='100%' height='100%' xmlns='http://www.w3.org/2000/svg' xmlns:xlink='http://www.w3.org/1999/xlink' viewBox='0 0 1000 1000' zoomAndPan='disable' enableZoomAndPanControls='false' onmousemove='Drag(evt);' onload='LoadHandler(evt);'> \r\n" + myshapes + "</svg>";
 			xmldoc.LoadXml(strDoc);		
@@ -404,8 +408,8 @@ namespace HierarchicalChartLib
 		public static XmlElement InsertTextBox(XmlElement oParentNode,string sId,string sText,double fX,double fY,string sStyle,bool visible)
 		{
 			XmlElement tnode = (XmlElement)oParentNode.OwnerDocument.CreateElement("text",sXMLNamespace);
-			InsertAttribute(tnode,"x",fX.ToString(sDecimalFormat));
-			InsertAttribute(tnode,"y",fY.ToString(sDecimalFormat));
+			InsertAttribute(tnode,"x",fX.ToString(sDecimalFormat, CultureInfo.InvariantCulture));
+			InsertAttribute(tnode,"y",fY.ToString(sDecimalFormat, CultureInfo.InvariantCulture));
 			InsertAttribute(tnode,"style",sStyle);
 			if(sId!="") InsertAttribute(tnode,"id",sId);
 			if(!visible) InsertAttribute(tnode,"visibility","hidden");
@@ -464,11 +468,11 @@ namespace HierarchicalChartLib
 		public static XmlElement insertspanText(XmlElement oParentNode,string sText,double fX,double fY,string sAlignment, string VerticalSpacing)
 		{ 
 			XmlElement tspannode = (XmlElement)oParentNode.OwnerDocument.CreateElement("tspan",sXMLNamespace);
-			InsertAttribute(tspannode,"x",fX.ToString(sDecimalFormat)); 
+			InsertAttribute(tspannode,"x",fX.ToString(sDecimalFormat, CultureInfo.InvariantCulture)); 
 			// A tspan with y greater than 0 gets an absolute y. At 0 or below, it falls back to dy
 			// with VerticalSpacing.
 			if(fY > 0)
-				InsertAttribute(tspannode,"y",fY.ToString(sDecimalFormat));
+				InsertAttribute(tspannode,"y",fY.ToString(sDecimalFormat, CultureInfo.InvariantCulture));
 			else
 				InsertAttribute(tspannode,"dy",VerticalSpacing);
 		
@@ -492,7 +496,7 @@ namespace HierarchicalChartLib
 			// Opacity 0 or below adds no fill-opacity attribute, so the style's fill opacity
 			// applies.
 			if(opacity > 0)
-				InsertAttribute(pgon,"fill-opacity",opacity.ToString());
+				InsertAttribute(pgon,"fill-opacity",opacity.ToString(CultureInfo.InvariantCulture));
 
 			oParentNode.AppendChild(pgon);
 			return pgon;
@@ -613,10 +617,10 @@ namespace HierarchicalChartLib
 		public static XmlElement InsertLine(XmlElement oParentNode,double fX1,double fY1, double fX2, double fY2, string sStyle, string Id,bool visible)
 		{		
 			XmlElement line = (XmlElement)oParentNode.OwnerDocument.CreateElement("line",sXMLNamespace); 
-			InsertAttribute(line,"x1",fX1.ToString(sDecimalFormat)); 
-			InsertAttribute(line,"y1",fY1.ToString(sDecimalFormat)); 
-			InsertAttribute(line,"x2",fX2.ToString(sDecimalFormat)); 
-			InsertAttribute(line,"y2",fY2.ToString(sDecimalFormat)); 
+			InsertAttribute(line,"x1",fX1.ToString(sDecimalFormat, CultureInfo.InvariantCulture)); 
+			InsertAttribute(line,"y1",fY1.ToString(sDecimalFormat, CultureInfo.InvariantCulture)); 
+			InsertAttribute(line,"x2",fX2.ToString(sDecimalFormat, CultureInfo.InvariantCulture)); 
+			InsertAttribute(line,"y2",fY2.ToString(sDecimalFormat, CultureInfo.InvariantCulture)); 
 			InsertAttribute(line,"visibility",(visible)?"visible":"hidden"); 
 			InsertAttribute(line,"id",Id);
 			InsertAttribute(line,"style",sStyle); 
@@ -651,10 +655,10 @@ namespace HierarchicalChartLib
 		{
 			XmlElement rect = (XmlElement)oParentNode.OwnerDocument.CreateElement("rect",sXMLNamespace); 
 			if(Id != "") InsertAttribute(rect,"id",Id);
-			InsertAttribute(rect,"x",fX.ToString(sDecimalFormat));
-			InsertAttribute(rect,"y",fY.ToString(sDecimalFormat));
-			InsertAttribute(rect,"width",fWidth.ToString(sDecimalFormat));
-			InsertAttribute(rect,"height",fHeight.ToString(sDecimalFormat));
+			InsertAttribute(rect,"x",fX.ToString(sDecimalFormat, CultureInfo.InvariantCulture));
+			InsertAttribute(rect,"y",fY.ToString(sDecimalFormat, CultureInfo.InvariantCulture));
+			InsertAttribute(rect,"width",fWidth.ToString(sDecimalFormat, CultureInfo.InvariantCulture));
+			InsertAttribute(rect,"height",fHeight.ToString(sDecimalFormat, CultureInfo.InvariantCulture));
 			InsertAttribute(rect,"style",Style); 
 
 			// A null refPreviousObj means the rect is appended as the last child.

@@ -101,6 +101,25 @@ namespace HierarchicalChartLib.Tests
 		}
 
 		[Fact]
+		public void NumbersAreWrittenWithAPointUnderACommaCulture()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				XmlDocument svg = zalvarelSVG.CreateHierarchicalChart(new ArrayList(), TwoChildChart(), 2.3, true, false);
+
+				Assert.Equal("translate(0,0) scale(2.3)", ((XmlElement)Select(svg, "//s:g[@id='graph']")[0]).GetAttribute("transform"));
+				Assert.Contains("var scale = 2.3;", svg.DocumentElement.InnerText);
+				Assert.Matches(@"^\d+\.0$", ((XmlElement)Select(svg, "//s:line")[0]).GetAttribute("x1"));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
 		public void VerticalConnectorsRunFromTheParentsSideToTheChildsLeft()
 		{
 			GraphAbstract graph = ChartTests.ThreeLevelChart();
