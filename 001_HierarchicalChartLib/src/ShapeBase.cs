@@ -175,6 +175,9 @@ namespace HierarchicalChartLib
 			Graphics objGraphics = Graphics.FromImage(bmp);										
 			System.Drawing.Font fnt = new Font("Arial",10);
 			System.Drawing.Size sz = System.Drawing.Size.Round(objGraphics.MeasureString(text,fnt));
+			fnt.Dispose();
+			objGraphics.Dispose();
+			bmp.Dispose();
 
 			if(childNodes.Count>0)
 				rectangle.Width = sz.Width + childNodes.Count.ToString().Length*5 + 5;
