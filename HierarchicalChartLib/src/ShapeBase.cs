@@ -270,7 +270,7 @@ namespace HierarchicalChartLib
 			}
 
 			if(subNodesWidth>0 && containerNode.expanded)
-				subNodesWidth = Math.Max(Convert.ToInt32(subNodesWidth+(containerNode.Width - subNodesWidth)/2),subNodesWidth);
+				subNodesWidth = Math.Max(subNodesWidth+(containerNode.Width - subNodesWidth)/2,subNodesWidth);
 			
 			if(subNodesWidth==0)
 				subNodesWidth = containerNode.Width + lineheight;
@@ -290,7 +290,7 @@ namespace HierarchicalChartLib
 			if(containerNode.childNodes.Count>0 && containerNode.expanded)
 			{
 				if(containerNode.childNodes.Count==1)
-					ShiftLeft = Convert.ToInt32(containerNode.childNodes[0].X + containerNode.childNodes[0].Width/2 - containerNode.Width/2);
+					ShiftLeft = containerNode.childNodes[0].X + containerNode.childNodes[0].Width/2 - containerNode.Width/2;
 				else
 				{
 					float x1 = containerNode.childNodes[0].X + containerNode.childNodes[0].Width/2;

@@ -33,7 +33,7 @@ namespace HierarchicalChartLib
 			XmlDocument xmldoc = RetrieveBaseSVG(GraphAbs,fittoscreen,collapsibleview,Scale);
 
 			// Relies on RetrieveBaseSVG having produced a root element named "svg".
-			XmlElement Basenode = (XmlElement)xmldoc["svg"];
+			XmlElement Basenode = xmldoc["svg"];
 			ShapeCollection shapes = GraphAbs.Shapes;
 			//------------------------------------------------------------------------------
 			XmlElement defNode = createDefs(Basenode);
@@ -60,7 +60,7 @@ namespace HierarchicalChartLib
 			// visibility follows that child shape.
 			for(ConnectionCount = 0; ConnectionCount < GraphAbs.Connections.Count; ConnectionCount ++)
 			{
-				Connection conn = (Connection) GraphAbs.Connections[ConnectionCount];
+				Connection conn = GraphAbs.Connections[ConnectionCount];
 				if(!conn.isVertical)
 				{
 				
@@ -118,7 +118,7 @@ namespace HierarchicalChartLib
 			image.Dispose();
 
 			//------------------------------------------------------------------------------
-			for(int i = 0; i < (int)shapes.Count; i++)
+			for(int i = 0; i < shapes.Count; i++)
 			{
 				string Label = "";
 
@@ -167,9 +167,9 @@ namespace HierarchicalChartLib
 					XmlElement texts;
 					// Middle-aligned text is centred on half the text's Width and ignores its X.
 					if(stext.Align	== TextAlign.Middle)
-						texts = InsertTextBox(navnode,"" ,stext.Text,(double)(stext.Width/2),(double)(stext.Y),Style);
+						texts = InsertTextBox(navnode,"" ,stext.Text,stext.Width/2,stext.Y,Style);
 					else
-						texts = InsertTextBox(navnode,"" ,stext.Text,(double)(stext.X),(double)(stext.Y),Style);
+						texts = InsertTextBox(navnode,"" ,stext.Text,stext.X,stext.Y,Style);
 
 					AssignPopup(texts,shapes[i].Id.ToString(),IsPopup);
 
@@ -185,8 +185,8 @@ namespace HierarchicalChartLib
 						// The + and - markers share one anchor. Only one of them is visible at a
 						// time, and showHideNode switches them by the 1MK and 2MK ids.
 						XmlElement HyperLink = InsertHyperLink (navnode,"showHideNode('" + shapes[i].Id.ToString() + "');");
-						InsertTextBox(HyperLink,"1MK" + shapes[i].Id.ToString() ,"+",(double)(width/2-2),(double)(height+10),"font-family:Arial; text-anchor:center; font-size:15;", !shapes[i].Expanded && shapes[i].Visible);
-						InsertTextBox(HyperLink,"2MK" + shapes[i].Id.ToString() ,"-",(double)(width/2-3),(double)(height+10),"font-family:Arial; text-anchor:center; font-size:15;", shapes[i].Expanded && shapes[i].Visible);
+						InsertTextBox(HyperLink,"1MK" + shapes[i].Id.ToString() ,"+",width/2-2,height+10,"font-family:Arial; text-anchor:center; font-size:15;", !shapes[i].Expanded && shapes[i].Visible);
+						InsertTextBox(HyperLink,"2MK" + shapes[i].Id.ToString() ,"-",width/2-3,height+10,"font-family:Arial; text-anchor:center; font-size:15;", shapes[i].Expanded && shapes[i].Visible);
  
 					}
 					
@@ -336,7 +336,7 @@ namespace HierarchicalChartLib
 
 		public static XmlElement InsertHyperLink(XmlElement oParentNode,string sEvent)
 		{ 
-			XmlElement anode = (XmlElement)oParentNode.OwnerDocument.CreateElement("a",sXMLNamespace); 
+			XmlElement anode = oParentNode.OwnerDocument.CreateElement("a",sXMLNamespace); 
 			InsertAttribute(anode,"onmousedown",sEvent); 
 			oParentNode.AppendChild(anode); 
 			return anode; 
@@ -344,7 +344,7 @@ namespace HierarchicalChartLib
 
 		public static XmlElement InsertLink(XmlElement oParentNode,string sEvent)
 		{ 
-			XmlElement anode = (XmlElement)oParentNode.OwnerDocument.CreateElement("a",sXMLNamespace); 
+			XmlElement anode = oParentNode.OwnerDocument.CreateElement("a",sXMLNamespace); 
 			InsertLinkAttribute(anode,sEvent);
 			oParentNode.AppendChild(anode); 
 			return anode; 
@@ -358,7 +358,7 @@ namespace HierarchicalChartLib
 			XmlAttribute attrnode = oTargetNode.OwnerDocument.CreateAttribute("xlink","href","http://www.w3.org/1999/xlink"); 
 			attrnode.Value = sAttributeValue; 
 			oTargetNode.Attributes.Append(attrnode); 
-			return (XmlAttribute)attrnode; 
+			return attrnode; 
 		}
 
 		public static XmlElement InsertGroup(XmlElement oParentNode,string sID){ 
@@ -368,7 +368,7 @@ namespace HierarchicalChartLib
 
 		public static XmlElement InsertGroup(XmlElement oParentNode,string sID,string transform,string onmousedown,string onmouseoup)
 		{
-			XmlElement gnode = (XmlElement)oParentNode.OwnerDocument.CreateElement("g",sXMLNamespace);
+			XmlElement gnode = oParentNode.OwnerDocument.CreateElement("g",sXMLNamespace);
 			if(sID!="") InsertAttribute(gnode,"id",sID);
 			if(transform!="") InsertAttribute(gnode,"transform",transform);
 			if(onmousedown!="") InsertAttribute(gnode,"onmousedown",onmousedown);
@@ -379,7 +379,7 @@ namespace HierarchicalChartLib
 
 		public static XmlElement InsertScript(XmlElement oParentNode)
 		{
-			XmlElement scriptnode = (XmlElement)oParentNode.OwnerDocument.CreateElement("script",sXMLNamespace);
+			XmlElement scriptnode = oParentNode.OwnerDocument.CreateElement("script",sXMLNamespace);
 			oParentNode.AppendChild(scriptnode);
 			return scriptnode;
 		}
@@ -393,7 +393,7 @@ namespace HierarchicalChartLib
 		
 		public static XmlElement InsertScriptLink(XmlElement oParentNode, string sValue)
 		{
-			XmlElement scriptnode = (XmlElement)oParentNode.OwnerDocument.CreateElement("script",sXMLNamespace);
+			XmlElement scriptnode = oParentNode.OwnerDocument.CreateElement("script",sXMLNamespace);
 			InsertLinkAttribute(scriptnode,sValue);
 			oParentNode.AppendChild(scriptnode);
 			return scriptnode;
@@ -407,7 +407,7 @@ namespace HierarchicalChartLib
 		
 		public static XmlElement InsertTextBox(XmlElement oParentNode,string sId,string sText,double fX,double fY,string sStyle,bool visible)
 		{
-			XmlElement tnode = (XmlElement)oParentNode.OwnerDocument.CreateElement("text",sXMLNamespace);
+			XmlElement tnode = oParentNode.OwnerDocument.CreateElement("text",sXMLNamespace);
 			InsertAttribute(tnode,"x",fX.ToString(sDecimalFormat, CultureInfo.InvariantCulture));
 			InsertAttribute(tnode,"y",fY.ToString(sDecimalFormat, CultureInfo.InvariantCulture));
 			InsertAttribute(tnode,"style",sStyle);
@@ -421,7 +421,7 @@ namespace HierarchicalChartLib
 		public static XmlElement InsertText(XmlElement oParentNode,string sId,string sText,
 			double fX, double fY,string sAlignment,string VerticalSpacing, int nwidth, int nSize, string sStyle)
 		{
-			XmlElement tnode = (XmlElement)oParentNode.OwnerDocument.CreateElement("text",sXMLNamespace);
+			XmlElement tnode = oParentNode.OwnerDocument.CreateElement("text",sXMLNamespace);
 			InsertAttribute(tnode,"style",sStyle);
             // Splits on CRLF only, so lines separated by a bare LF stay together. Each line
             // becomes its own tspan.
@@ -467,7 +467,7 @@ namespace HierarchicalChartLib
 		
 		public static XmlElement insertspanText(XmlElement oParentNode,string sText,double fX,double fY,string sAlignment, string VerticalSpacing)
 		{ 
-			XmlElement tspannode = (XmlElement)oParentNode.OwnerDocument.CreateElement("tspan",sXMLNamespace);
+			XmlElement tspannode = oParentNode.OwnerDocument.CreateElement("tspan",sXMLNamespace);
 			InsertAttribute(tspannode,"x",fX.ToString(sDecimalFormat, CultureInfo.InvariantCulture)); 
 			// A tspan with y greater than 0 gets an absolute y. At 0 or below, it falls back to dy
 			// with VerticalSpacing.
@@ -486,7 +486,7 @@ namespace HierarchicalChartLib
 
 		public static XmlElement Insertpolygon(XmlElement oParentNode,string style,string points,string onmousedown,string sId,double opacity)
 		{		
-			XmlElement pgon = (XmlElement)oParentNode.OwnerDocument.CreateElement("polygon",sXMLNamespace);
+			XmlElement pgon = oParentNode.OwnerDocument.CreateElement("polygon",sXMLNamespace);
 			InsertAttribute(pgon,"style",style); 
 			InsertAttribute(pgon,"points",points);
 			InsertAttribute(pgon,"onmousedown",onmousedown); 
@@ -504,7 +504,7 @@ namespace HierarchicalChartLib
 
 		public static XmlElement InsertGradient(XmlElement oParentNode,GradientColors gradientColor)
 		{
-			XmlElement gradientelem =(XmlElement)oParentNode.OwnerDocument.CreateElement("linearGradient",sXMLNamespace);
+			XmlElement gradientelem =oParentNode.OwnerDocument.CreateElement("linearGradient",sXMLNamespace);
 			// The gradient id is the name that InsertRectGradient refers to through url(#name).
 			InsertAttribute(gradientelem,"id",gradientColor.colorname);
 			InsertAttribute(gradientelem,"x1","0%");
@@ -521,7 +521,7 @@ namespace HierarchicalChartLib
 
 		public static XmlElement createGradientStop(XmlElement oParentNode,string offset,string color)
 		{
-			XmlElement gnode = (XmlElement)oParentNode.OwnerDocument.CreateElement("stop",sXMLNamespace);
+			XmlElement gnode = oParentNode.OwnerDocument.CreateElement("stop",sXMLNamespace);
 			InsertAttribute(gnode,"offset",offset);
 			// The color is inserted inside rgb(...), so color1 and color2 must be comma-separated
 			// components.
@@ -532,7 +532,7 @@ namespace HierarchicalChartLib
 
 		public static XmlElement InsertTooltip(XmlElement oParentNode,string tooltip) 
 		{ 
-			XmlElement tnode = (XmlElement)oParentNode.OwnerDocument.CreateElement("title",sXMLNamespace); 
+			XmlElement tnode = oParentNode.OwnerDocument.CreateElement("title",sXMLNamespace); 
 			tnode.InnerText = tooltip; 
 			oParentNode.AppendChild(tnode);
 			return tnode;		 
@@ -543,7 +543,7 @@ namespace HierarchicalChartLib
 		/// </summary>
 		public static XmlElement InsertImage(XmlElement oParentNode, int x, int y, int height ,int width,string imgurl, string onmousedown)
 		{
-			XmlElement inode = (XmlElement)oParentNode.OwnerDocument.CreateElement("image",sXMLNamespace);
+			XmlElement inode = oParentNode.OwnerDocument.CreateElement("image",sXMLNamespace);
 			InsertAttribute(inode,"x",x.ToString()); 
 			InsertAttribute(inode,"y",y.ToString()); 
 			InsertAttribute(inode,"height",height.ToString()); 
@@ -558,7 +558,7 @@ namespace HierarchicalChartLib
 		//------------------------------------------------------------------
 		public static XmlElement InsertSVG(XmlElement oParentNode,string ShapeId, int X, int Y,bool visible)
 		{
-			XmlElement svgnode = (XmlElement)oParentNode.OwnerDocument.CreateElement("svg",sXMLNamespace);
+			XmlElement svgnode = oParentNode.OwnerDocument.CreateElement("svg",sXMLNamespace);
 			InsertAttribute(svgnode,"id",ShapeId); 
 			InsertAttribute(svgnode,"x",X.ToString()); 
 			InsertAttribute(svgnode,"y",Y.ToString()); 
@@ -578,7 +578,7 @@ namespace HierarchicalChartLib
 		//------------------------------------------------------------------
 		public static XmlElement InsertAnimate(XmlElement oParentNode,string name,bool isOver)
 		{
-			XmlElement animatenode = (XmlElement)oParentNode.OwnerDocument.CreateElement("animate",sXMLNamespace);
+			XmlElement animatenode = oParentNode.OwnerDocument.CreateElement("animate",sXMLNamespace);
 			// Triggers on the named element's mouse event. The fill value "freeze" keeps the end
 			// visibility after the animation.
 			InsertAttribute(animatenode,"begin",name + (isOver?".mouseover":".mouseout"));
@@ -604,7 +604,7 @@ namespace HierarchicalChartLib
 		//------------------------------------------------------------------
 		public static XmlElement createDefs(XmlElement oParentNode,XmlElement refobj)
 		{
-			XmlElement defs = (XmlElement)oParentNode.OwnerDocument.CreateElement("defs",sXMLNamespace); 
+			XmlElement defs = oParentNode.OwnerDocument.CreateElement("defs",sXMLNamespace); 
 			// A null reference node makes InsertBefore append the element at the end.
 			oParentNode.InsertBefore(defs,refobj); 
 			return defs; 
@@ -616,7 +616,7 @@ namespace HierarchicalChartLib
 		//------------------------------------------------------------------
 		public static XmlElement InsertLine(XmlElement oParentNode,double fX1,double fY1, double fX2, double fY2, string sStyle, string Id,bool visible)
 		{		
-			XmlElement line = (XmlElement)oParentNode.OwnerDocument.CreateElement("line",sXMLNamespace); 
+			XmlElement line = oParentNode.OwnerDocument.CreateElement("line",sXMLNamespace); 
 			InsertAttribute(line,"x1",fX1.ToString(sDecimalFormat, CultureInfo.InvariantCulture)); 
 			InsertAttribute(line,"y1",fY1.ToString(sDecimalFormat, CultureInfo.InvariantCulture)); 
 			InsertAttribute(line,"x2",fX2.ToString(sDecimalFormat, CultureInfo.InvariantCulture)); 
@@ -653,7 +653,7 @@ namespace HierarchicalChartLib
 		//------------------------------------------------------------------
 		public static XmlElement InsertRect(XmlElement oParentNode,string Id,double fX,double fY,double fWidth,double fHeight,string Style,XmlElement refPreviousObj)
 		{
-			XmlElement rect = (XmlElement)oParentNode.OwnerDocument.CreateElement("rect",sXMLNamespace); 
+			XmlElement rect = oParentNode.OwnerDocument.CreateElement("rect",sXMLNamespace); 
 			if(Id != "") InsertAttribute(rect,"id",Id);
 			InsertAttribute(rect,"x",fX.ToString(sDecimalFormat, CultureInfo.InvariantCulture));
 			InsertAttribute(rect,"y",fY.ToString(sDecimalFormat, CultureInfo.InvariantCulture));
@@ -670,7 +670,7 @@ namespace HierarchicalChartLib
 		public static XmlElement InsertMarker(XmlElement oParentNode, XmlElement RefObject)
 		{       
 
-			XmlElement marker = (XmlElement)oParentNode.OwnerDocument.CreateElement("marker",sXMLNamespace); 
+			XmlElement marker = oParentNode.OwnerDocument.CreateElement("marker",sXMLNamespace); 
 			InsertAttribute(marker,"id","endArrow");
 			InsertAttribute( marker, "viewBox", "0 0 10 10" ); 
 			InsertAttribute( marker, "refX", "10" ); 
@@ -680,7 +680,7 @@ namespace HierarchicalChartLib
 			InsertAttribute( marker, "markerWidth", "25" ); 
 			InsertAttribute( marker, "markerHeight", "15" ); 
 
-			XmlElement pLine = (XmlElement)oParentNode.OwnerDocument.CreateElement("polyline",sXMLNamespace); 
+			XmlElement pLine = oParentNode.OwnerDocument.CreateElement("polyline",sXMLNamespace); 
 			InsertAttribute(pLine, "points", "0,0 10,5 0,10 1,5");
 			InsertAttribute(pLine, "fill", "#808080");
 			marker.AppendChild(pLine); 		
