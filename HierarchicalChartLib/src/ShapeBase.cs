@@ -246,7 +246,6 @@ namespace HierarchicalChartLib
 			, bool isVertical,int Levels)
 		{
 			bool subInitialPoint=false;
-			bool hasSubNodes = containerNode.childNodes.Count>0?true:false;
 			int subNodesWidth=0;
 			int NewLevelShiftTop=2;
 			int lineheight=4;

@@ -12,8 +12,7 @@ namespace HierarchicalChartLib
 		/// </summary>
 		public int Add(ShapeBase shape)
 		{
-			int i = InnerList.Add(shape);
-			return i;
+			return InnerList.Add(shape);
 		}
 
 		public ShapeBase this [int index]

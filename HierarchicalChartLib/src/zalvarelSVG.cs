@@ -49,9 +49,6 @@ namespace HierarchicalChartLib
 			XmlElement graphnode = InsertGroup(Basenode,"graph","translate(0,0) scale(" + Scale.ToString(CultureInfo.InvariantCulture) + ")","SwitchDragMode(evt,1);","SwitchDragMode(evt,0);");
 			// Draws box enclosing the entire graph
 			InsertRect(graphnode,"border" ,GraphAbs.ChartLeft,GraphAbs.ChartTop,GraphAbs.ChartWidth + 10 ,GraphAbs.ChartHeight + 10,"fill:white; stroke:#707070; stroke-width:1");
-			// GetElementById only finds ids declared as ID type by a DTD, and this document has
-			// none, so this lookup may return null.
-			XmlElement boderrect = xmldoc.GetElementById("border");
 
 			//DrawConnections
 			int ConnectionCount;
@@ -120,11 +117,7 @@ namespace HierarchicalChartLib
 			//------------------------------------------------------------------------------
 			for(int i = 0; i < shapes.Count; i++)
 			{
-				string Label = "";
-
-				Label = shapes[i].Text;
-				int top = shapes[i].Top;
-				int left = shapes[i].Left;
+				string Label = shapes[i].Text;
 				int width = shapes[i].Width;
 				int height = shapes[i].Height;
 					
@@ -292,9 +285,7 @@ namespace HierarchicalChartLib
 		{
 			XmlDocument xmldoc = new XmlDocument();
 				
-			string strDoc = "";
-
-			strDoc = "<?xml version=\"1.0\" standalone=\"yes\"?>"; 
+			string strDoc = "<?xml version=\"1.0\" standalone=\"yes\"?>"; 
 
 			string myshapes = General.getNodeValues(graphabs);
 			// The right and bottom bounds include the same 10-unit margin as the border rect. The
@@ -312,9 +303,7 @@ namespace HierarchicalChartLib
 		{
 			XmlDocument xmldoc = new XmlDocument();
 			
-			string strDoc = "";
-
-			strDoc = "<?xml version=\"1.0\" standalone=\"yes\"?>";
+			string strDoc = "<?xml version=\"1.0\" standalone=\"yes\"?>";
 
 			strDoc += "<svg width='100%' height='100%' xmlns='http://www.w3.org/2000/svg' xmlns:xlink='http://www.w3.org/1999/xlink' viewBox='0 0 1000 1000' zoomAndPan='disable' enableZoomAndPanControls='false' onmousemove='Drag(evt);' onload='LoadHandler(evt);'> \r\n</svg>";
 
