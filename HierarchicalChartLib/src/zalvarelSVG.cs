@@ -105,9 +105,9 @@ namespace HierarchicalChartLib
 
 					// Popups are placed at the document root, not in the scaled graph group, 2
 					// units right of the box and 61 units above its vertical centre.
-					XmlElement navMenus = InsertSVG(Basenode,"POPUP"+shapes[i].Id ,shapes[i].Left + shapes[i].Width + 2 ,shapes[i].Top + shapes[i].Height/2 -61,false);
-					InsertRectGradient(navMenus,"",0,0,width,height,8,8,shapes[i].GradientColor);
-					InsertText(navMenus,"",shapes[i].TextDetail,5,30,shapes[i].TextAlign,"1.8em",width,35,"font-family:Arial;font-size:30;");
+					XmlElement popupnode = InsertSVG(Basenode,"POPUP"+shapes[i].Id ,shapes[i].Left + shapes[i].Width + 2 ,shapes[i].Top + shapes[i].Height/2 -61,false);
+					InsertRectGradient(popupnode,"",0,0,width,height,8,8,shapes[i].GradientColor);
+					InsertText(popupnode,"",shapes[i].TextDetail,5,30,shapes[i].TextAlign,"1.8em",width,35,"font-family:Arial;font-size:30;");
 
 				}
 			myfont.Dispose();
@@ -130,25 +130,25 @@ namespace HierarchicalChartLib
 
 				// Each shape is a nested svg placed at its Left and Top, so all child coordinates
 				// below are relative to the box.
-				XmlElement navnode = InsertSVG(graphnode,shapes[i].Id,shapes[i].Left,shapes[i].Top,shapes[i].Visible);
+				XmlElement shapenode = InsertSVG(graphnode,shapes[i].Id,shapes[i].Left,shapes[i].Top,shapes[i].Visible);
 					
-				XmlElement polyline = InsertRectGradient(navnode,"",0, 0,width,height,8,8,shapes[i].GradientColor);
+				XmlElement boxrect = InsertRectGradient(shapenode,"",0, 0,width,height,8,8,shapes[i].GradientColor);
 					
-				AssignPopup(polyline,shapes[i].Id.ToString(),IsPopup);
+				AssignPopup(boxrect,shapes[i].Id.ToString(),IsPopup);
 
 				if(shapes[i].Links.Count > 0 && GraphAbs.AddBackgroundColorForLinks)
 				{
 					// When links are present and this flag is set, a white inset and a second
 					// gradient band are drawn over the base box.
-					InsertRect(navnode,"",1,10,width-1,height-11.5,8,8,"fill:white");
+					InsertRect(shapenode,"",1,10,width-1,height-11.5,8,8,"fill:white");
 
-					XmlElement polyline1 = InsertRectGradient(navnode,0,5,width,height-22,shapes[i].GradientColor);
+					XmlElement bandrect = InsertRectGradient(shapenode,0,5,width,height-22,shapes[i].GradientColor);
 						
-					AssignPopup(polyline1,shapes[i].Id.ToString(),IsPopup);
+					AssignPopup(bandrect,shapes[i].Id.ToString(),IsPopup);
 				}
 				if(Label != "")
 				{
-					XmlElement bodytext = InsertText(navnode,"" ,Label,5.0,10,shapes[i].TextAlign,"1em",width,10,"font-family:Arial;font-size:10;");
+					XmlElement bodytext = InsertText(shapenode,"" ,Label,5.0,10,shapes[i].TextAlign,"1em",width,10,"font-family:Arial;font-size:10;");
 						
 					AssignPopup(bodytext,shapes[i].Id.ToString(),IsPopup);
 				}
@@ -160,9 +160,9 @@ namespace HierarchicalChartLib
 					XmlElement texts;
 					// Middle-aligned text is centred on half the text's Width and ignores its X.
 					if(stext.Align	== TextAlign.Middle)
-						texts = InsertTextBox(navnode,"" ,stext.Text,stext.Width/2,stext.Y,Style);
+						texts = InsertTextBox(shapenode,"" ,stext.Text,stext.Width/2,stext.Y,Style);
 					else
-						texts = InsertTextBox(navnode,"" ,stext.Text,stext.X,stext.Y,Style);
+						texts = InsertTextBox(shapenode,"" ,stext.Text,stext.X,stext.Y,Style);
 
 					AssignPopup(texts,shapes[i].Id.ToString(),IsPopup);
 
@@ -177,7 +177,7 @@ namespace HierarchicalChartLib
 					{
 						// The + and - markers share one anchor. Only one of them is visible at a
 						// time, and showHideNode switches them by the 1MK and 2MK ids.
-						XmlElement HyperLink = InsertHyperLink (navnode,"showHideNode('" + shapes[i].Id.ToString() + "');");
+						XmlElement HyperLink = InsertHyperLink (shapenode,"showHideNode('" + shapes[i].Id.ToString() + "');");
 						InsertTextBox(HyperLink,"1MK" + shapes[i].Id.ToString() ,"+",width/2-2,height+10,"font-family:Arial; text-anchor:center; font-size:15;", !shapes[i].Expanded && shapes[i].Visible);
 						InsertTextBox(HyperLink,"2MK" + shapes[i].Id.ToString() ,"-",width/2-3,height+10,"font-family:Arial; text-anchor:center; font-size:15;", shapes[i].Expanded && shapes[i].Visible);
  
@@ -197,14 +197,14 @@ namespace HierarchicalChartLib
 					// link.Color.
 					if(link.Script.Trim() != "")
 					{
-						XmlElement linknode =InsertLink(navnode,link.Script );
+						XmlElement linknode =InsertLink(shapenode,link.Script );
 						linkimagenode = InsertImage(linknode,link.X,link.Y,link.Height,link.Width,link.ImageUrl,"");
 					}
 					else
 						if(link.rX == -1)
-							linkimagenode = InsertImage(navnode,link.X,link.Y,link.Height,link.Width,link.ImageUrl,"");
+							linkimagenode = InsertImage(shapenode,link.X,link.Y,link.Height,link.Width,link.ImageUrl,"");
 						else
-							linkimagenode =InsertRectGradient(navnode,"",link.X,link.Y,link.Width,link.Height,link.rX,link.rY,link.Color );
+							linkimagenode =InsertRectGradient(shapenode,"",link.X,link.Y,link.Width,link.Height,link.rX,link.rY,link.Color );
 					// The tooltip attaches to whichever element was just created for this link.
 					if(link.Tooltip.Trim() != "" )
 						InsertTooltip(linkimagenode,link.Tooltip );
@@ -355,13 +355,13 @@ namespace HierarchicalChartLib
 		
 		}
 
-		public static XmlElement InsertGroup(XmlElement oParentNode,string sID,string transform,string onmousedown,string onmouseoup)
+		public static XmlElement InsertGroup(XmlElement oParentNode,string sID,string transform,string onmousedown,string onmouseup)
 		{
 			XmlElement gnode = oParentNode.OwnerDocument.CreateElement("g",sXMLNamespace);
 			if(sID!="") InsertAttribute(gnode,"id",sID);
 			if(transform!="") InsertAttribute(gnode,"transform",transform);
 			if(onmousedown!="") InsertAttribute(gnode,"onmousedown",onmousedown);
-			if(onmouseoup!="") InsertAttribute(gnode,"onmouseup",onmouseoup);
+			if(onmouseup!="") InsertAttribute(gnode,"onmouseup",onmouseup);
 			oParentNode.AppendChild(gnode);
 			return gnode;
 		}
